@@ -14,6 +14,7 @@ using UnityEngine.UI;
 
 public class Host
 {
+    readonly string talk;
     readonly List<GameObject> objects = new List<GameObject>(), screen = new List<GameObject>();
     readonly HashSet<GameObject> started = new HashSet<GameObject>();
     readonly List<(string name, GameObject shown, Action click)> buttons = new List<(string, GameObject, Action)>();
@@ -21,17 +22,25 @@ public class Host
     Collider2D boss, touching;
     Collider2D[] jokes;
 
-    public Host()
+    // talk: the boss talk that the player carries in the castle, chating, Chat or Talking.
+    public Host(string talk = "chating")
     {
+        this.talk = talk;
         Load(0);
     }
 
-    static void Main()
+    static int Main(string[] args)
     {
-        var host = new Host();
+        var host = new Host(args.Length > 0 ? args[0] : "chating");
+        if (!new[] { "chating", "Chat", "Talking" }.Contains(host.talk))
+        {
+            Console.Error.WriteLine("usage: dotnet run --project example [chating|Chat|Talking]");
+            return 1;
+        }
         Console.Write(host.Screen());
         for (string line; (line = Console.ReadLine()) != null;)
             Console.Write(host.Frame(line));
+        return 0;
     }
 
     // Runs one frame for one command line and returns what was written during it and the screen.
@@ -142,7 +151,6 @@ public class Host
         walker.MoveSpeed = 5;
         walker.animator = hero.AddComponent<Animator>();
         var discrip = hero.AddComponent<DiscripSystem>();
-        var talk = hero.AddComponent<chating>();
 
         boss = Make("boss", "Boss").AddComponent<Collider2D>();
         string[] topics = { "Say a joke about  jar of Flies", "Say a joke about the GreatSword", "Say a joke about The Dog Bed" };
@@ -159,18 +167,14 @@ public class Host
 
         var prompt = Ui("E prompt", null, false);
         var jokePrompt = Ui("joke prompt", null, false);
-        var window = Ui("chat window", null, false);
+        var window = Ui("chat window", null, talk == "Talking");
         var bossLine = Ui("boss line", window);
         var playerLine = Ui("player line", window, false);
         var hint = Ui("space hint", window);
         var options = Ui("options", window, false);
         var labels = new TextMeshProUGUI[4];
         for (int i = 0; i < 4; i++)
-        {
-            int n = i + 1;
-            labels[i] = Ui($"option {n}", options).AddComponent<TextMeshProUGUI>();
-            On($"option {n}", labels[i].gameObject, () => talk.Button(n));
-        }
+            labels[i] = Ui($"option {i + 1}", options).AddComponent<TextMeshProUGUI>();
 
         var card = Ui("description", null, false);
         discrip.sayEnter = jokePrompt;
@@ -190,21 +194,64 @@ public class Host
         Set(bars, "PointColor", new Color(1, 0.8f, 0, 1));
         bars.WinPanel = Panel("win panel");
         bars.Player = walker;
+        var lose = Panel("lose panel");
+        var bossText = bossLine.AddComponent<TextMeshProUGUI>();
+        var playerText = playerLine.AddComponent<TextMeshProUGUI>();
 
-        talk.Bar_System = bars;
-        talk.LosePanle = Panel("lose panel");
-        talk.Chat = window;
-        talk.BossChat = bossLine;
-        talk.PlayerChat = playerLine;
-        talk.text = bossLine.AddComponent<TextMeshProUGUI>();
-        talk.PlayerText = playerLine.AddComponent<TextMeshProUGUI>();
-        talk.UI = prompt;
-        talk.space = hint;
-        talk.Options = options;
-        talk.ChosesTexts1 = labels[0];
-        talk.ChosesTexts2 = labels[1];
-        talk.ChosesTexts3 = labels[2];
-        talk.ChosesTexts4 = labels[3];
+        if (talk == "Chat")
+        {
+            var chat = hero.AddComponent<Chat>();
+            chat.Texts = new[] { "So you came to make me laugh.", "Now chose", "Another one.", "Then chose a topic." };
+            chat.Choses = new[] { "???", "???", "???" };
+            chat.ChoeseAfter = new[] { true, true, true, false };
+            chat.endAfter = new[] { false, true, true, true };
+            chat.ChosesTexts = labels;
+            chat.text = bossText;
+            chat.Options = options;
+            chat.bossObj = window;
+            chat.DisSystem = discrip;
+            for (int i = 0; i < 4; i++)
+            {
+                var button = labels[i].gameObject.AddComponent<Buttons>();
+                button.text = new[] { labels[i] };
+                button.joks = topics;
+                button.barSystem = bars;
+                // The button's OnClick list: click2, then hide the options.
+                On($"option {i + 1}", button.gameObject, () => { button.click2(); options.SetActive(false); });
+            }
+        }
+        else if (talk == "Talking")
+        {
+            var talking = hero.AddComponent<Talking>();
+            Set(talking, "Talk", new[] { "Who dares to enter my hall?", "Make me laugh, then.", "Begone!" });
+            Set(talking, "BossTyping", bossText);
+            Set(talking, "Options", options);
+            for (int i = 0; i < 4; i++)
+                On($"option {i + 1}", labels[i].gameObject, talking.LoserLevel1);
+        }
+        else
+        {
+            var chat = hero.AddComponent<chating>();
+            chat.Bar_System = bars;
+            chat.LosePanle = lose;
+            chat.Chat = window;
+            chat.BossChat = bossLine;
+            chat.PlayerChat = playerLine;
+            chat.text = bossText;
+            chat.PlayerText = playerText;
+            chat.UI = prompt;
+            chat.space = hint;
+            chat.Options = options;
+            chat.ChosesTexts1 = labels[0];
+            chat.ChosesTexts2 = labels[1];
+            chat.ChosesTexts3 = labels[2];
+            chat.ChosesTexts4 = labels[3];
+            for (int i = 0; i < 4; i++)
+            {
+                int n = i + 1;
+                On($"option {n}", labels[i].gameObject, () => chat.Button(n));
+            }
+        }
     }
 
     // A hidden panel with Replay's two buttons.
@@ -235,7 +282,7 @@ public class Host
 
     void On(string name, GameObject button, Action click) => buttons.Add((name, button, click));
 
-    // What a scene gives a serialized field, private or not.
+    // What a scene gives a private serialized field.
     static void Set(object o, string name, object value) =>
         o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, value);
 }

@@ -85,7 +85,7 @@ public class Chat : MonoBehaviour
             OrderOfChat += 1;
             CheckOpp();
         }
-        else if(Input.GetKeyDown(KeyCode.Space) && endAfter[OrderOfChat-1] && !Options.activeInHierarchy && InZone)
+        else if(Input.GetKeyDown(KeyCode.Space) && StartChating && endAfter[OrderOfChat-1] && !Options.activeInHierarchy && InZone)
         {
             EndChat();
         }

@@ -118,4 +118,36 @@ public class JobTests
         Play(host, Tutorial, "e", "option 2");
         Assert.StartsWith("-- menu", host.Frame("return"));
     }
+
+    [Fact]
+    public void ChatTalkShowsItsLinesOptionsPointsEndAndTopics()
+    {
+        var host = new Host("Chat");
+        Play(host, "play", "joke 1", "e", "save", "joke 2", "e", "save");
+        string shown = Play(host, "boss", "space");
+        Assert.DoesNotContain("error", shown);
+        Assert.DoesNotContain("[chat window]", shown);
+        Assert.Contains("boss line: So you came to make me laugh.", host.Frame("e"));
+        Assert.Contains("boss line: Now chose", host.Frame("space"));
+        shown = host.Frame("space");
+        Assert.Contains("option 2: Say a joke about the GreatSword", shown);
+        Assert.Contains("option 4: Say a joke about  jar of Flies", shown);
+        shown = host.Frame("option 4");
+        Assert.Contains("bar 1: rgb(1, 0.8, 0)", shown);
+        Assert.DoesNotContain("[options]", shown);
+        Assert.Contains("[win panel]", Play(host, "space", "", "option 2"));
+        Assert.DoesNotContain("[chat window]", host.Frame("space"));
+        Assert.Contains("option 2: Say a joke about Dogs", host.Frame("e"));
+    }
+
+    [Fact]
+    public void TalkingOpensItsOptionsOnTheSecondEAndLeavingHidesThem()
+    {
+        var host = new Host("Talking");
+        Assert.Contains("boss line: Enter E", Play(host, "play", "boss"));
+        Assert.Contains("boss line: Who dares to enter my hall?", host.Frame("e"));
+        Assert.Contains("[options]", host.Frame("e"));
+        Assert.Contains("[options]", host.Frame("e"));
+        Assert.DoesNotContain("[options]", host.Frame("away"));
+    }
 }
