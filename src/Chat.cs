@@ -73,19 +73,19 @@ public class Chat : MonoBehaviour
     }
     private void NextChat()
     {
-        // The OrderOfChat == 0 branch comes first because the later branches read
-        // endAfter[OrderOfChat - 1], which would be index -1 at zero.
+        // The later branches read endAfter[OrderOfChat - 1], so they run only while OrderOfChat
+        // is from 1 to endAfter.Length.
         if(Input.GetKeyDown(KeyCode.Space) && StartChating && OrderOfChat == 0 && !Options.activeInHierarchy && InZone )
         {
             OrderOfChat += 1;
             CheckOpp();
         }
-        else if(Input.GetKeyDown(KeyCode.Space) && StartChating && !endAfter[OrderOfChat -1] && !Options.activeInHierarchy && InZone)
+        else if(Input.GetKeyDown(KeyCode.Space) && StartChating && OrderOfChat > 0 && OrderOfChat <= endAfter.Length && !endAfter[OrderOfChat -1] && !Options.activeInHierarchy && InZone)
         {
             OrderOfChat += 1;
             CheckOpp();
         }
-        else if(Input.GetKeyDown(KeyCode.Space) && StartChating && endAfter[OrderOfChat-1] && !Options.activeInHierarchy && InZone)
+        else if(Input.GetKeyDown(KeyCode.Space) && StartChating && OrderOfChat > 0 && OrderOfChat <= endAfter.Length && endAfter[OrderOfChat-1] && !Options.activeInHierarchy && InZone)
         {
             EndChat();
         }

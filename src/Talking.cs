@@ -25,12 +25,12 @@ public class Talking : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.E))
             {
                 // E stops advancing the index at 2, so the options panel stays open until the
-                // player leaves the trigger.
+                // player leaves the trigger, and opens again on E when the player comes back.
                 if (IndexText != 2)
                 {
                     IndexText += 1;
-                    EnterE = true;
                 }
+                EnterE = true;
 
             }
 

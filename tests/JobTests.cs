@@ -128,7 +128,8 @@ public class JobTests
         Assert.DoesNotContain("error", shown);
         Assert.DoesNotContain("[chat window]", shown);
         Assert.Contains("boss line: So you came to make me laugh.", host.Frame("e"));
-        Assert.Contains("boss line: Now chose", host.Frame("space"));
+        Assert.DoesNotContain("error", Play(host, "away", "space"));
+        Assert.Contains("boss line: Now chose", Play(host, "boss", "space"));
         shown = host.Frame("space");
         Assert.Contains("option 2: Say a joke about the GreatSword", shown);
         Assert.Contains("option 4: Say a joke about  jar of Flies", shown);
@@ -138,6 +139,7 @@ public class JobTests
         Assert.Contains("[win panel]", Play(host, "space", "", "option 2"));
         Assert.DoesNotContain("[chat window]", host.Frame("space"));
         Assert.Contains("option 2: Say a joke about Dogs", host.Frame("e"));
+        Assert.DoesNotContain("error", Play(host, "option 1", "space", "e", "space", "e", "space"));
     }
 
     [Fact]
@@ -149,5 +151,6 @@ public class JobTests
         Assert.Contains("[options]", host.Frame("e"));
         Assert.Contains("[options]", host.Frame("e"));
         Assert.DoesNotContain("[options]", host.Frame("away"));
+        Assert.Contains("[options]", Play(host, "boss", "e"));
     }
 }
